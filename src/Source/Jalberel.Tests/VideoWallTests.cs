@@ -49,6 +49,15 @@ namespace Jalberel.Tests
         }
 
         [Fact]
+        public void RowsAndColumnsRelayTheWall()
+        {
+            VideoWall wall = new VideoWall();
+            wall.Rows = 2;
+            wall.Columns = 4;
+            AssertLayout(wall, 2, 4);
+        }
+
+        [Fact]
         public void ResizeFitsTheTiles()
         {
             VideoWall wall = new VideoWall();

@@ -187,7 +187,7 @@ namespace Jalberel.Winforms
             {
                 if (Grid.Columns != value)
                 {
-                    Grid.Columns = value;
+                    Grid = new Dimension { Rows = Grid.Rows, Columns = value };
                 }
             }
         }
@@ -201,7 +201,7 @@ namespace Jalberel.Winforms
             {
                 if (Grid.Rows != value)
                 {
-                    Grid.Rows = value;
+                    Grid = new Dimension { Rows = value, Columns = Grid.Columns };
                 }
             }
         }
