@@ -150,8 +150,8 @@ namespace Jalberel.Winforms
 
         private void VideoWall_DragDrop(object sender, DragEventArgs e)
         {
-            string x;
-            x = e.Data.GetData(DataFormats.Text).ToString();
+            string text;
+            text = e.Data.GetData(DataFormats.Text).ToString();
         }
 
         private void VideoWall_DragEnter(object sender, DragEventArgs e)
